@@ -21,8 +21,8 @@ public class Spawner : MonoBehaviour
     {
         if (isActive == true) 
         {
-            // Uses <=, so numberOfSpawnables + 1 enemies spawn, one per frame, once active.
-            if (spawnCounter <= numberOfSpawnables) //spawns enemies per maximum spawns  and checks if cave is active
+            // Spawns numberOfSpawnables enemies, one per frame, once active.
+            if (spawnCounter < numberOfSpawnables) //spawns enemies per maximum spawns  and checks if cave is active
             {
                 spawnCounter++;
                 Spawn();
