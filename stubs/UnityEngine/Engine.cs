@@ -23,14 +23,14 @@ namespace UnityEngine
         {
             (Input.horizontal, Input.vertical, Input.down) = (horizontal, vertical, down);
             Time.time += Time.deltaTime;
-            var fresh = All<MonoBehaviour>().Where(b => !b.started).ToList();
+            var behaviours = All<MonoBehaviour>();
+            var fresh = behaviours.Where(b => !b.started).ToList();
             foreach (var b in fresh) Send(b, "Awake");
             foreach (var b in fresh)
             {
                 Send(b, "Start");
                 b.started = true;
             }
-            var behaviours = All<MonoBehaviour>();
             foreach (var b in behaviours) Send(b, "FixedUpdate");
             foreach (var b in behaviours) Send(b, "Update");
 
