@@ -27,7 +27,7 @@ public class PlayerMovement : MonoBehaviour //gets movement from inputs, determi
     {
         Move();
         //Aspeed checks movement so animations may be determined
-        Aspeed = Mathf.Abs(Input.GetAxis("Horizontal") - Input.GetAxis("Vertical") + Input.GetAxis("Horizontal"));
+        Aspeed = Mathf.Abs(Input.GetAxis("Horizontal")) + Mathf.Abs(Input.GetAxis("Vertical"));
         animator.SetFloat("Speed", Aspeed);
     }
 

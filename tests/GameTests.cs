@@ -29,7 +29,7 @@ public class GameTests
         Engine.Frame(1, 0);
         Engine.Frame(1, 0);
         Assert.Equal(new Vector3(0.5f, 0), player.transform.position);
-        Assert.Equal(2f, animator.parameters["Speed"]);
+        Assert.Equal(1f, animator.parameters["Speed"]);
         Engine.Frame(0, 1);
         Assert.Equal(new Vector3(1f, 0), player.transform.position);
         Assert.Equal(1f, animator.parameters["Speed"]);
