@@ -34,7 +34,7 @@ public abstract class EnemyTemplate : MonoBehaviour, IDamageable //Inherits from
     /// <summary>
     /// The parameter is unused; damage is always the serialized player's dmg.
     /// </summary>
-    public void Attacked(EnemyTemplate t)
+    public void Attacked(EnemyTemplate attacker)
     {
         health -= player.dmg; //take damage
     }

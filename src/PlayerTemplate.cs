@@ -20,9 +20,9 @@ public abstract class PlayerTemplate : MonoBehaviour, IDamageable
     /// <summary>
     /// Subtracts the attacker's dmg with no floor, so health may go negative.
     /// </summary>
-    public void Attacked(EnemyTemplate attaker) //the actual damage done to player hp, con;tains rules on what create damage could be taken.
+    public void Attacked(EnemyTemplate attacker) //the actual damage done to player hp, con;tains rules on what create damage could be taken.
     {
-        health -= attaker.dmg;
+        health -= attacker.dmg;
 
     }
 
